@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ParticleCollision : MonoBehaviour
+{
+
+    ParticleSystem m_ParticleSystem;
+    List<ParticleCollisionEvent> m_CollisionEvents = new List<ParticleCollisionEvent>();
+
+    void Start()
+    {
+        m_ParticleSystem = GetComponent<ParticleSystem>();
+    }
+
+    /// <summary>
+    /// Called only when the particle system's collision module sends collision messages.
+    /// </summary>
+    void OnParticleCollision(GameObject other)
+    {
+        // The list is reused between calls; only the first colDamaged entries are valid for this
+        // call.
+        int colDamaged = ParticlePhysicsExtensions.GetCollisionEvents(m_ParticleSystem, other, m_CollisionEvents);
+        for (int i = 0; i < colDamaged; i++)
+        {
+            var hitDmg = m_CollisionEvents[i].colliderComponent.GetComponent<ExtinguishableFire>();
+            if (hitDmg != null)
+            {
+                hitDmg.Extinguish();
+            }
+        }
+    }
+
+}
