@@ -96,8 +96,8 @@ public class OyunKontrolleri : MonoBehaviour
         // Can miktarı 0 ile 1 arasında sınırlandırılır
         healthBar.fillAmount = Mathf.Clamp01(healthBar.fillAmount);
         Debug.Log("can artıldı");
-        // The counter drops without refreshing cantext, so the shown pack count stays as it was.
         cansay--;
+        cantext.text = cansay.ToString();
     }
 
 

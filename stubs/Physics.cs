@@ -151,10 +151,12 @@ namespace UnityEngine
             kuvvet = Vector3.zero;
             var benim = GetComponent<Collider>();
             Vector3 once = transform.position;
+            // What it already overlaps before the move does not stop it.
+            var ici = benim == null ? null : hepsi.Where(c => c.Degiyor(benim)).ToList();
             transform.position += velocity * dt;
             if (benim == null) return;
-            var carpan = hepsi.Where(c => !c.isTrigger && c.gameObject != gameObject && c.Degiyor(benim)).ToList();
-            if (carpan.Count == 0) { degen.Clear(); return; }
+            var carpan = hepsi.Where(c => !c.isTrigger && c.gameObject != gameObject && !ici.Contains(c) && c.Degiyor(benim)).ToList();
+            if (carpan.Count == 0) return;
             transform.position = once;
             velocity = Vector3.zero;
             foreach (var c in carpan.Where(c => !degen.Contains(c)))
