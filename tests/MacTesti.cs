@@ -5,22 +5,8 @@ using UnityEngine.UI;
 using TMPro;
 using Xunit;
 
-public class MacTesti : OyunTesti
+public class MacTesti : HaritaTesti
 {
-    public MacTesti() => K("tikla AnaEkran AnaEkranYonet.SahneAcnolu 1", "bekle 0.3");
-
-    protected static GameObject[] Hepsi(string ad) => Motor.Hepsi().Where(g => g.name == ad).ToArray();
-    protected static string Yazi(string ad) => Motor.Bul(ad).GetComponent<TextMeshProUGUI>().text;
-    protected static float Dolu(string ad) => Motor.Bul(ad).GetComponent<Image>().fillAmount;
-    protected static bool Acik(string ad) => Motor.Bul(ad).activeInHierarchy;
-
-    // Looks at the enemy's chest and clicks.
-    protected void Vur(GameObject dusman, string tus = "bas Mouse0")
-    {
-        var p = dusman.transform.position;
-        K(FormattableString.Invariant($"bak {p.x} 1 {p.z}"), tus, "bekle 0.25");
-    }
-
     [Fact]
     public void DusmanlarVeKutularDogar()
     {

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using TMPro;
+using UnityEngine.UI;
 using UnityEngine;
 using Xunit;
 
@@ -31,5 +34,23 @@ public abstract class OyunTesti : IDisposable
         Console.SetOut(eski);
         File.Delete(PlayerPrefs.dosya);
         Assert.DoesNotContain("Exception", Log());
+    }
+}
+
+// On map 1, loaded from the menu as a player would.
+public abstract class HaritaTesti : OyunTesti
+{
+    protected HaritaTesti() => K("tikla AnaEkran AnaEkranYonet.SahneAcnolu 1", "bekle 0.3");
+
+    protected static GameObject[] Hepsi(string ad) => Motor.Hepsi().Where(g => g.name == ad).ToArray();
+    protected static string Yazi(string ad) => Motor.Bul(ad).GetComponent<TextMeshProUGUI>().text;
+    protected static float Dolu(string ad) => Motor.Bul(ad).GetComponent<Image>().fillAmount;
+    protected static bool Acik(string ad) => Motor.Bul(ad).activeInHierarchy;
+
+    // Looks at the enemy's chest and clicks.
+    protected void Vur(GameObject dusman, string tus = "bas Mouse0")
+    {
+        var p = dusman.transform.position;
+        K(FormattableString.Invariant($"bak {p.x} 1 {p.z}"), tus, "bekle 0.25");
     }
 }
