@@ -14,7 +14,7 @@ public class CephanelikUret : MonoBehaviour
     /// Indices line up with Mermilik and silah_resimleri, so all three must stay the same length
     /// and order.
     /// </summary>
-    private string[] SilahTur = new string[] { "taramali", "pompali", "sniper", "tanabcali" };
+    private string[] SilahTur = new string[] { "taramali", "pompali", "sniper", "tabanca" };
     private int[] Mermilik = new int[] { 40, 20, 15, 25 };
     public string olusan_Silah;
     public int olusan_Mermilik;
@@ -23,9 +23,7 @@ public class CephanelikUret : MonoBehaviour
     void Start()
     {
         anim = GetComponent<Animator>();
-        // The int Range upper bound is exclusive, so with Length - 1 the last entry is never
-        // chosen.
-        int x = Random.Range(0, SilahTur.Length - 1);
+        int x = Random.Range(0, SilahTur.Length);
         olusan_Silah = SilahTur[x];
         olusan_Mermilik = Mermilik[x];
         silah.texture = silah_resimleri[x];
