@@ -69,12 +69,12 @@ namespace UnityEngine.AI
     {
         public float speed = 3.5f;
         public bool isStopped;
-        public Vector3 destination { get; private set; }
+        Vector3 hedef;
         bool hedefVar;
 
         public bool SetDestination(Vector3 target)
         {
-            destination = target;
+            hedef = target;
             hedefVar = true;
             return true;
         }
@@ -82,7 +82,7 @@ namespace UnityEngine.AI
         internal void Yuru()
         {
             if (!hedefVar || isStopped) return;
-            Vector3 fark = destination - transform.position;
+            Vector3 fark = hedef - transform.position;
             fark.y = 0;
             float adim = speed * Time.deltaTime;
             transform.position += fark.magnitude <= adim ? fark : fark.normalized * adim;

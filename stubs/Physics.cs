@@ -135,8 +135,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public float mass = 1f;
-        public bool useGravity = true;
-        public Vector3 velocity;
+        Vector3 velocity;
         Vector3 kuvvet;
         List<Collider> degen = new List<Collider>();
 
@@ -147,7 +146,7 @@ namespace UnityEngine
         {
             float dt = Time.deltaTime;
             if (dt == 0) return;
-            velocity += (kuvvet / mass + (useGravity ? new Vector3(0, -9.81f, 0) : Vector3.zero)) * dt;
+            velocity += (kuvvet / mass + new Vector3(0, -9.81f, 0)) * dt;
             kuvvet = Vector3.zero;
             var benim = GetComponent<Collider>();
             Vector3 once = transform.position;

@@ -309,7 +309,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         Dictionary<string, object> degerler = new Dictionary<string, object>();
-        public string oynayan { get; private set; }
+        internal string oynayan;
         public void SetBool(string name, bool value) => degerler[name] = value;
         public void SetFloat(string name, float value) => degerler[name] = value;
         public void SetTrigger(string name) => degerler[name] = true;
