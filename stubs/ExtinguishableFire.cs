@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class ExtinguishableFire : MonoBehaviour
 {
-    public bool sondu;
+    bool sondu;
 
     public void Extinguish()
     {
