@@ -125,8 +125,9 @@ public static class Sahneler
         yenile.canMiktari = 0.25f;
         yenile.canım = oyuncu;
 
-        Yeni("Alan", null, 0, 1, 10).AddComponent<alan>().panelac = d;
-        Kutu(Motor.Bul("Alan"), 30, 6, 50, true);
+        var alan = Yeni("Alan", null, 0, 1, 10);
+        alan.AddComponent<alan>().panelac = d;
+        Kutu(alan, 30, 6, 50, true);
 
         var oyun = oyuncu.AddComponent<OyunKontrolleri>();
         oyun.timertext = Ekle<TextMeshProUGUI>("Zaman", hud);

@@ -107,7 +107,6 @@ namespace UnityEngine
         {
             var hepsi = Etkin();
             foreach (var rb in Motor.Etkin<Rigidbody>()) rb.Adim(hepsi);
-            hepsi = Etkin();
             var simdi = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < hepsi.Count; i++)
                 for (int j = i + 1; j < hepsi.Count; j++)
