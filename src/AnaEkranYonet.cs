@@ -53,7 +53,7 @@ public class AnaEkranYonet : MonoBehaviour
         Time.timeScale = 1;
         loading.SetActive(true);
         StartCoroutine(LoadAsync(id));
-        slider.SetActive(false);
+        slider.SetActive(true);
         StartCoroutine(CocuklariKapatRutini());
     }
     public void SahneAc()
@@ -61,7 +61,7 @@ public class AnaEkranYonet : MonoBehaviour
         Time.timeScale= 1;
         loading.SetActive(true);
         StartCoroutine(LoadAsync(sahnenom));
-        slider.SetActive(false);
+        slider.SetActive(true);
         StartCoroutine(CocuklariKapatRutini());
     }
 

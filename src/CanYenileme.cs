@@ -5,20 +5,14 @@ public class CanYenileme : MonoBehaviour
     [Header("Can Kutusu Ayarları")]
     public float canMiktari;
     public GameObject canım;
-    private void Update()
-    {
-        // Every box in the scene reacts to H, each calling canbas once.
-        if (Input.GetKeyDown(KeyCode.H))
-        {
-            canım.GetComponent<OyunKontrolleri>().canbas(canMiktari); 
-        }
-    }
+    // The box only hands the player a pack; the player's OyunKontrolleri listens for H.
     void OnTriggerEnter(Collider other)
     {
         if (other.CompareTag("Player")) // Oyuncuysa
         {
+            other.GetComponent<OyunKontrolleri>().canMiktari = canMiktari;
             other.GetComponent<OyunKontrolleri>().canartır();
-            // The box goes away after healing so it cannot heal again.
+            // The box goes away once its pack is given, so it cannot give another.
             Destroy(gameObject); // Kutu yok olur
         }
     }

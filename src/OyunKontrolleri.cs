@@ -22,6 +22,7 @@ public class OyunKontrolleri : MonoBehaviour
     public GameObject[] Dusmanlar;
     public GameObject panelim;
     CanYenileme canke;
+    public float canMiktari;
     public bool menuAcik = false;
     public int dusmansay;
     public int killsay;
@@ -58,10 +59,11 @@ public class OyunKontrolleri : MonoBehaviour
         {
             panelAc();
         }
+        // H uses a pack that a box handed over, after the box itself is gone.
+        if (Input.GetKeyDown(KeyCode.H)) canbas(canMiktari);
 
-        // Time.time counts from game start and ignores scene reloads, so the clock shows total
-        // play time, e.g. 125.4 s reads "02:05".
-        timer = Time.time;
+        // The clock starts again with each scene load, e.g. 125.4 s into the match reads "02:05".
+        timer = Time.timeSinceLevelLoad;
         int dakika = Mathf.FloorToInt(timer / 60);
         int saniye = Mathf.FloorToInt(timer % 60);
         timertext.text = string.Format("{0:00}:{1:00}", dakika, saniye);
@@ -72,12 +74,14 @@ public class OyunKontrolleri : MonoBehaviour
 
 
     /// <summary>
-    /// A pack is only spent when cansay is above zero; the health bar rises two seconds later.
+    /// A pack is spent at once when cansay is above zero; the health bar rises two seconds later.
     /// </summary>
     public void canbas(float can)
     {
         if (cansay > 0)
         {
+            cansay--;
+            cantext.text = cansay.ToString();
             StartCoroutine(canbaske(can));
             Debug.Log(can);
         }
@@ -96,8 +100,6 @@ public class OyunKontrolleri : MonoBehaviour
         // Can miktarı 0 ile 1 arasında sınırlandırılır
         healthBar.fillAmount = Mathf.Clamp01(healthBar.fillAmount);
         Debug.Log("can artıldı");
-        cansay--;
-        cantext.text = cansay.ToString();
     }
 
 

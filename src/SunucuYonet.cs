@@ -104,13 +104,8 @@ public class SunucuYonet : MonoBehaviourPunCallbacks
 
     public override void OnCreatedRoom()
     {
+        // OnJoinedRoom also fires for the creator and loads the level there, once.
         Debug.Log("Oda kuruldu: " + odaad);
-        if (PhotonNetwork.IsMasterClient)
-        {
-            // OnJoinedRoom also fires for the creator, so the master issues LoadLevel from both
-            // callbacks.
-            PhotonNetwork.LoadLevel(sahne.sahnenom);
-        }
     }
     public override void OnJoinRoomFailed(short returnCode, string message)
     {

@@ -4,8 +4,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Rifle controller, same controls as the shotgun plus partial reloads and a Player-layer-excluding
-/// ray.
+/// Rifle controller, same controls as the shotgun plus a Player-layer-excluding ray.
 /// </summary>
 public class keles : MonoBehaviour
 {
@@ -63,6 +62,8 @@ public class keles : MonoBehaviour
             if (Kalan_mermim == 0)
             {
                 mermiBitis.Play();
+                // Held on an empty magazine, the click too waits out the interval.
+                İceridenAtesEtmeSikligi = Time.time + disaridanAtesEtmeSikligi;
             }
             else
             {
@@ -189,15 +190,15 @@ public class keles : MonoBehaviour
                 ParticleSystem kan = Instantiate(kanizi, hit.point, Quaternion.LookRotation(hit.normal));
                 kan.transform.SetParent(hit.transform);
                 hit.collider.GetComponent<Dusman>()?.DarbeAl(SilahGucu);
-                Destroy(kan, 2f);
+                Destroy(kan.gameObject, 2f);
 
             }
-            AtesSesi.Play();
-            AtesEfekt.Play();
-            Kalan_mermim--;
-            Kalan_mermimText.text = Kalan_mermim.ToString();
-
         }
+        // A miss is a shot too: sound, flash and a round spent.
+        AtesSesi.Play();
+        AtesEfekt.Play();
+        Kalan_mermim--;
+        Kalan_mermimText.text = Kalan_mermim.ToString();
     }
 
 

@@ -65,6 +65,8 @@ public class pompali : MonoBehaviour
             if (Kalan_mermim == 0)
             {
                 mermiBitis.Play();
+                // Held on an empty magazine, the click too waits out the interval.
+                İceridenAtesEtmeSikligi = Time.time + disaridanAtesEtmeSikligi;
             }
             else
             {
@@ -135,13 +137,15 @@ public class pompali : MonoBehaviour
 
 
     /// <summary>
-    /// Reload happens only if the magazine is not full and the reserve covers the whole gap, e.g.
-    /// max 7, loaded 2, reserve 5 refills to 7/0; reserve 4 does nothing.
+    /// Reload happens only if the magazine is not full, and takes what the reserve has, e.g. max
+    /// 7, loaded 2, reserve 5 refills to 7/0; reserve 4 gives 6/0.
     /// </summary>
     IEnumerator RloadYap()
     {
         yield return new WaitForSeconds(0.5f);
         fark = maxMermi - Kalan_mermim;
+        // Eğer yeteri kadar mermi yoksa, ne varsa onu yükle
+        if (fark > Toplam_mermim && Toplam_mermim > 0) fark = Toplam_mermim;
 
         if (Kalan_mermim != maxMermi && fark <= Toplam_mermim)
         {
@@ -159,8 +163,8 @@ public class pompali : MonoBehaviour
 
 
     /// <summary>
-    /// A casing spawns on every call, but a round is spent, with sound and muzzle flash, only when
-    /// the ray hits something.
+    /// A casing, a round, the sound and the muzzle flash go with every shot; the ray only decides
+    /// what is hit.
     /// </summary>
     void AtesEt()
     {
@@ -183,17 +187,16 @@ public class pompali : MonoBehaviour
                 // seconds later.
                 kan.transform.SetParent(hit.transform);
                 hit.collider.GetComponent<Dusman>()?.DarbeAl(SilahGucu);
-                Destroy(kan, 2f);
+                Destroy(kan.gameObject, 2f);
 
 
 
             }
-            AtesSesi.Play();
-            AtesEfekt.Play();
-            Kalan_mermim--;
-            Kalan_mermimText.text = Kalan_mermim.ToString();
-
         }
+        AtesSesi.Play();
+        AtesEfekt.Play();
+        Kalan_mermim--;
+        Kalan_mermimText.text = Kalan_mermim.ToString();
     }
 
 

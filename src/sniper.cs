@@ -60,11 +60,12 @@ public class sniper : MonoBehaviour
         // sets the fire rate. The timestamp starts at 0, so the first shot is allowed at once.
         if (Input.GetKey(KeyCode.Mouse0) && atesEdebilirmi && Time.time > İceridenAtesEtmeSikligi)
         {
-            // Only a count of exactly 0 plays the empty sound. Ammo is spent in AtesEt only when
-            // the ray hits something.
+            // Only a count of exactly 0 plays the empty sound. AtesEt spends a round, hit or miss.
             if (Kalan_mermim == 0)
             {
                 mermiBitis.Play();
+                // Held on an empty magazine, the click too waits out the interval.
+                İceridenAtesEtmeSikligi = Time.time + disaridanAtesEtmeSikligi;
             }
 
             else
@@ -140,12 +141,14 @@ public class sniper : MonoBehaviour
     // This is computed after the wait, so it uses the loaded count at that moment. For example,
     // max 7 with 3 loaded gives 4.
     fark = maxMermi - Kalan_mermim;
+    // Eğer yeteri kadar mermi yoksa, ne varsa onu yükle
+    if (fark > Toplam_mermim && Toplam_mermim > 0) fark = Toplam_mermim;
 
 
 
 
 
-        // Reload is all or nothing. If fark is 4 and only 2 are spare, nothing is moved.
+        // If fark is 4 and only 2 are spare, those 2 are moved.
         if(Kalan_mermim != maxMermi && fark  <= Toplam_mermim)
         {
             Reload.Play();
@@ -196,14 +199,13 @@ public class sniper : MonoBehaviour
                     // The ?. means an object tagged Dusman without a Dusman component shows blood
                     // but takes no damage.
                     hit.collider.gameObject.GetComponent<Dusman>()?.DarbeAl(SilahGucu);
-                    Destroy(kanizole, 2f);
+                    Destroy(kanizole.gameObject, 2f);
                 }
-                AtesEfekt.Play();
-
-                Kalan_mermim--;
-                Kalan_mermimText.text = Kalan_mermim + "";
             }
-        
+            AtesEfekt.Play();
+
+            Kalan_mermim--;
+            Kalan_mermimText.text = Kalan_mermim + "";
 
     }
 

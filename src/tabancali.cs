@@ -123,10 +123,11 @@ public class tabancali : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5f); 
 
-        // This uses the loaded count after the 0.5 s wait. For example, max 7 with 2 loaded needs
-        // 5 spare, or nothing moves.
+        // This uses the loaded count after the 0.5 s wait. For example, max 7 with 2 loaded takes
+        // 5 spare, or all the spare there is.
         fark = maxMermi - Kalan_mermim;
-
+        // Eğer yeteri kadar mermi yoksa, ne varsa onu yükle
+        if (fark > Toplam_mermim && Toplam_mermim > 0) fark = Toplam_mermim;
 
         if (Kalan_mermim != maxMermi && fark <= Toplam_mermim)
         {
@@ -167,28 +168,28 @@ public class tabancali : MonoBehaviour
                 kanizole.transform.SetParent(hit.transform);
                 // The ?. means a Dusman-tagged object without a Dusman component takes no damage.
                 hit.collider.gameObject.GetComponent<Dusman>()?.DarbeAl(SilahGucu);
-                Destroy(kanizole, 2f);
+                Destroy(kanizole.gameObject, 2f);
             }
-            // Sound, muzzle flash and ammo use happen only when the ray hits something.
-            AtesSesi.Play();
-
-            // kolSec alternates the hands, with the right hand first: R, L, R, and so on.
-            if (kolSec)
-            {
-                AtesEfektR.Play();
-                TabancaAtes.SetTrigger("AtesR");
-                kolSec= !kolSec;
-            }
-            else
-            {
-                AtesEfektL.Play();
-                TabancaAtes.SetTrigger("AtesL");
-                kolSec= !kolSec;
-            }
-        
-            Kalan_mermim--;
-            Kalan_mermimText.text = Kalan_mermim + "";
         }
+        // Sound, muzzle flash and ammo use come with every shot, a miss too.
+        AtesSesi.Play();
+
+        // kolSec alternates the hands, with the right hand first: R, L, R, and so on.
+        if (kolSec)
+        {
+            AtesEfektR.Play();
+            TabancaAtes.SetTrigger("AtesR");
+            kolSec= !kolSec;
+        }
+        else
+        {
+            AtesEfektL.Play();
+            TabancaAtes.SetTrigger("AtesL");
+            kolSec= !kolSec;
+        }
+
+        Kalan_mermim--;
+        Kalan_mermimText.text = Kalan_mermim + "";
 
     }
 

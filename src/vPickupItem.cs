@@ -21,6 +21,8 @@ public class vPickupItem : MonoBehaviour
             {
                 render.enabled = false;
             }
+            // The trigger goes off too, so walking back in does not pick it up again.
+            GetComponent<Collider>().enabled = false;
             _audioSource.PlayOneShot(_audioClip);
             // The object lives exactly as long as the clip.
             Destroy(gameObject, _audioClip.length);

@@ -204,6 +204,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
+        public static float timeSinceLevelLoad => time - yuklenme;
+        internal static float yuklenme;
         public static float deltaTime => Motor.Adim * timeScale;
         public static float timeScale = 1f;
     }

@@ -85,11 +85,18 @@ public class MacTesti : HaritaTesti
         Assert.Equal("1", Yazi("Can"));
         Assert.Single(Hepsi("CanKutusu(Clone)"));
 
+        // One pack heals once, though H is pressed twice and a box still lies about.
         Motor.Bul("CanBar").GetComponent<Image>().fillAmount = 0.5f;
-        K("bas H", "bekle 1.8");
+        K("bas H", "bas H", "bekle 1.8");
         Assert.Equal(0.5f, Dolu("CanBar"));
         K("bekle 0.3");
         Assert.Equal(0.75f, Dolu("CanBar"), 3);
+        Assert.Equal("0", Yazi("Can"));
+
+        // With every box picked up, H still uses the pack.
+        K("git -3 0 3", "bas H", "bekle 2.1");
+        Assert.Empty(Hepsi("CanKutusu(Clone)"));
+        Assert.Equal(1f, Dolu("CanBar"), 3);
         Assert.Equal("0", Yazi("Can"));
     }
 

@@ -36,6 +36,18 @@ public class SilahTesti : HaritaTesti
     }
 
     [Fact]
+    public void BosaAtisDaMermiHarcar()
+    {
+        K("bak 0 1.6 100");
+        foreach (var (tus, ad) in new[] { ("Alpha1", "Tabanca"), ("Alpha2", "Keles"), ("Alpha3", "Pompali"), ("Alpha4", "Sniper") })
+        {
+            K("bas " + tus, "bas Mouse0");
+            Assert.Equal("6", Yazi("Kalan"));
+            Assert.Contains("Ses: " + ad + "Ates", Log());
+        }
+    }
+
+    [Fact]
     public void NisanAlma()
     {
         K("tut Mouse1");
@@ -52,17 +64,25 @@ public class SilahTesti : HaritaTesti
     [Fact]
     public void DoldurmaKurallari()
     {
+        var tabanca = Silah<tabancali>("Tabanca");
         var keles = Silah<keles>("Keles");
         var pompali = Silah<pompali>("Pompali");
+        var sniper = Silah<sniper>("Sniper");
+        (tabanca.Kalan_mermim, tabanca.Toplam_mermim) = (0, 3);
         (keles.Kalan_mermim, keles.Toplam_mermim) = (2, 3);
         (pompali.Kalan_mermim, pompali.Toplam_mermim) = (2, 4);
+        (sniper.Kalan_mermim, sniper.Toplam_mermim) = (0, 3);
+        K("bas R", "bekle 0.5");
+        Assert.Equal((3, 0), (tabanca.Kalan_mermim, tabanca.Toplam_mermim));
         K("bas Alpha2", "bas R", "bekle 0.5");
         Assert.Equal((5, 0), (keles.Kalan_mermim, keles.Toplam_mermim));
         K("bas Alpha3", "bas R", "bekle 0.5");
-        Assert.Equal((2, 4), (pompali.Kalan_mermim, pompali.Toplam_mermim));
+        Assert.Equal((6, 0), (pompali.Kalan_mermim, pompali.Toplam_mermim));
         pompali.Toplam_mermim = 5;
         K("bas R", "bekle 0.5");
-        Assert.Equal((7, 0), (pompali.Kalan_mermim, pompali.Toplam_mermim));
+        Assert.Equal((7, 4), (pompali.Kalan_mermim, pompali.Toplam_mermim));
+        K("bas Alpha4", "bas R", "bekle 0.5");
+        Assert.Equal((3, 0), (sniper.Kalan_mermim, sniper.Toplam_mermim));
     }
 
     [Fact]
