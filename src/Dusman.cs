@@ -39,9 +39,7 @@ public class Dusman : MonoBehaviour
             return;
         Can -= hasar;
         // The bar is scaled to 100 health: 25 damage removes 0.25 of the fill.
-        hasar = hasar / 100;
-        Healtdusman.fillAmount -= hasar;
-        hasar *= 100;
+        Healtdusman.fillAmount -= hasar / 100;
 
 
         if (Can <= 0)

@@ -31,7 +31,7 @@ public class spamla : MonoBehaviour
             // entries, and only the first five are used.
             int index = Random.Range(0, 5);
             
-            GameObject yeniObje = Instantiate(obje, transforms[index].position, transforms[index].rotation);
+            Instantiate(obje, transforms[index].position, transforms[index].rotation);
         }
     }
 
@@ -45,7 +45,7 @@ public class spamla : MonoBehaviour
             // Health boxes come every 15 s, with the first at 15 s.
             yield return new WaitForSeconds(15f);
             int index = Random.Range(0, 5);
-            GameObject yeniObjeCan = Instantiate(CanKutu, transforms[index].position, transforms[index].rotation);
+            Instantiate(CanKutu, transforms[index].position, transforms[index].rotation);
         }
     }
 
