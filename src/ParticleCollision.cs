@@ -17,15 +17,15 @@ public class ParticleCollision : MonoBehaviour
     /// </summary>
     void OnParticleCollision(GameObject other)
     {
-        // The list is reused between calls; only the first colDamaged entries are valid for this
+        // The list is reused between calls; only the first eventCount entries are valid for this
         // call.
-        int colDamaged = ParticlePhysicsExtensions.GetCollisionEvents(m_ParticleSystem, other, m_CollisionEvents);
-        for (int i = 0; i < colDamaged; i++)
+        int eventCount = ParticlePhysicsExtensions.GetCollisionEvents(m_ParticleSystem, other, m_CollisionEvents);
+        for (int i = 0; i < eventCount; i++)
         {
-            var hitDmg = m_CollisionEvents[i].colliderComponent.GetComponent<ExtinguishableFire>();
-            if (hitDmg != null)
+            var fire = m_CollisionEvents[i].colliderComponent.GetComponent<ExtinguishableFire>();
+            if (fire != null)
             {
-                hitDmg.Extinguish();
+                fire.Extinguish();
             }
         }
     }

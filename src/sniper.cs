@@ -194,12 +194,12 @@ public class sniper : MonoBehaviour
 
                     // The blood effect is parented to the hit object so it moves with it, and it
                     // is removed after 2 s.
-                    ParticleSystem kanizole = Instantiate(kanizi, hit.point, Quaternion.LookRotation(hit.normal));
-                    kanizole.transform.SetParent(hit.transform);
+                    ParticleSystem kan = Instantiate(kanizi, hit.point, Quaternion.LookRotation(hit.normal));
+                    kan.transform.SetParent(hit.transform);
                     // The ?. means an object tagged Dusman without a Dusman component shows blood
                     // but takes no damage.
                     hit.collider.gameObject.GetComponent<Dusman>()?.DarbeAl(SilahGucu);
-                    Destroy(kanizole.gameObject, 2f);
+                    Destroy(kan.gameObject, 2f);
                 }
             }
             AtesEfekt.Play();

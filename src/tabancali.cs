@@ -164,11 +164,11 @@ public class tabancali : MonoBehaviour
                 StartCoroutine(vuru());
 
 
-                ParticleSystem kanizole = Instantiate(kanizi, hit.point, Quaternion.LookRotation(hit.normal));
-                kanizole.transform.SetParent(hit.transform);
+                ParticleSystem kan = Instantiate(kanizi, hit.point, Quaternion.LookRotation(hit.normal));
+                kan.transform.SetParent(hit.transform);
                 // The ?. means a Dusman-tagged object without a Dusman component takes no damage.
                 hit.collider.gameObject.GetComponent<Dusman>()?.DarbeAl(SilahGucu);
-                Destroy(kanizole.gameObject, 2f);
+                Destroy(kan.gameObject, 2f);
             }
         }
         // Sound, muzzle flash and ammo use come with every shot, a miss too.
